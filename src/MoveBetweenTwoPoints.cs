@@ -9,19 +9,19 @@ public class MoveBetweenTwoPoints : MonoBehaviour
     /// <summary>
     /// True also while waiting at point2, not only while travelling.
     /// </summary>
-    private bool movingToPoint2 = false;
+    private bool movingToPoint1 = false;
     private float timeSinceArrivedAtPoint2 = 0f;
 
     private void Update()
     {
-        if (!movingToPoint2)
+        if (!movingToPoint1)
         {
             transform.position = Vector3.MoveTowards(transform.position, point2.position, moveSpeed * Time.deltaTime);
             // Exact equality works because MoveTowards lands exactly on the target once the
             // remaining distance is within one step.
             if (transform.position == point2.position)
             {
-                movingToPoint2 = true;
+                movingToPoint1 = true;
             }
         }
         else
@@ -34,7 +34,7 @@ public class MoveBetweenTwoPoints : MonoBehaviour
                 transform.position = Vector3.MoveTowards(transform.position, point1.position, moveSpeed * Time.deltaTime);
                 if (transform.position == point1.position)
                 {
-                    movingToPoint2 = false;
+                    movingToPoint1 = false;
                     timeSinceArrivedAtPoint2 = 0f;
                 }
             }
