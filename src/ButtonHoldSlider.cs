@@ -85,8 +85,7 @@ public class ButtonHoldSlider : MonoBehaviour
         animator.SetBool(hasWonBoolName, true);
         // Waits in scaled time, so a pause started during this wait delays the win menu.
         yield return new WaitForSeconds(pauseTime);
-        Vector3 myWonGameObject = new Vector3(0f, 0f, 0f);
-        GameObject WonGameObject = Instantiate(winGameObject, myWonGameObject, Quaternion.identity);
+        Instantiate(winGameObject, new Vector3(0f, 0f, 0f), Quaternion.identity);
         WinMenuCanvas.gameObject.SetActive(true);
         // Freezing time stops Update-driven movement and physics; the animator switches to
         // unscaled time so it keeps playing.
